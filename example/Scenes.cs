@@ -121,7 +121,7 @@ public static class Scenes
                 if (word == "land") target.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other });
                 else target.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
                 break;
-            case "wait": frames = int.Parse(name); break;
+            case "wait": int.TryParse(name, out frames); break;
             default:
                 var button = GameObject.Find(word);
                 if (button == null || !buttons.TryGetValue(button, out var click)) return "no button " + word;
