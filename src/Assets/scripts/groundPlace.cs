@@ -5,14 +5,14 @@ public class groundPlace : MonoBehaviour
     public GameObject previousGround;
     public GameObject nextGround;
     public GameObject[] groundList;
-    private bool flag;
+    private bool placed;
     public GameObject nextPlace;
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.gameObject.tag == "Player" && !flag)
+        if (collision.gameObject.tag == "Player" && !placed)
         {
-            flag = true;
+            placed = true;
             Destroy(previousGround);
             placeNewGround();
         }
