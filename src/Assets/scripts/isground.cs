@@ -6,7 +6,7 @@ public class isground : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
-            GameObject.FindGameObjectWithTag("playercontroll").GetComponent<playercontroll>().restJump();
+            GameObject.FindGameObjectWithTag("playercontroll").GetComponent<playercontroll>().resetJump();
         }
     }
 }

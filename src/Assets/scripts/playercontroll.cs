@@ -63,7 +63,7 @@ public class playercontroll : MonoBehaviour
         pre.y = jumpspeed;
         player.GetComponent<Rigidbody2D>().velocity = pre;
     }
-    public void restJump()
+    public void resetJump()
     {
         player.GetComponentInChildren<jiocontroll>().jioback();
         jumpNum = jumpLimit;
